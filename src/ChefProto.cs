@@ -1,0 +1,40 @@
+using System.Xml.Serialization;
+
+public class ChefProto
+{
+    [XmlElement("id")]
+    public string ID
+    {
+        get;
+        set;
+    }
+
+    [XmlElement("name")]
+    public string Name
+    {
+        get;
+        set;
+
+    }
+
+    [XmlElement("des")]
+    public string Des
+    {
+        get;
+        set;
+    }
+
+    [XmlElement("pic")]
+    public string Pic
+    {
+        get;
+        set;
+    }
+
+    [XmlElement("sprite")]
+    public string Sprite
+    {
+        get;
+        set;
+    }
+}

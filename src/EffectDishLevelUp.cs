@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// 升级光效
+/// </summary>
+public class EffectDishLevelUp : MonoBehaviour
+{
+
+    void OnEnable()
+    {
+
+    }
+
+    void OnDisable()
+    {
+
+    }
+
+    public void showEffect(float delay)
+    {
+        // Activation is scheduled through TimerManager after delay. hideEffect does not cancel an
+        // activation that is still pending.
+        TimerManager.Register(delay,1,(p)=> {
+            Debug.Log("升级按钮效果开始");
+            transform.Find("fx_maozhua").gameObject.SetActive(true); }
+        ,null);
+    }
+    public void hideEffect()
+    {
+        transform.Find("fx_maozhua").gameObject.SetActive(false);
+
+    }
+}

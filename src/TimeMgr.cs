@@ -1,0 +1,2 @@
+//回调方法
+public delegate void TimerCallBack(params object[] objs);

@@ -1,0 +1,6 @@
+using Spine;
+
+/// <summary>
+/// Declares no members, so it adds no behaviour on its own.
+/// </summary>
+internal class spineEventCallback { }
