@@ -876,7 +876,7 @@ public class Contral_SnackBar : MonoBehaviour {
         for (int i = 0; i < _initCustomerNum; i++)
         {
             var newCustomer = customerProductor.CreateCustomerRandomly();
-            newCustomer.State = DataRt_Customer.CustomerState.waitingJoin + i;
+            newCustomer.State = DataRt_Customer.CustomerState.sittingIn + i;
             var seatI = GetEmptySeat();
             // 策划：sitting 方法，坐下（不需要队伍处理）
             switch (newCustomer.State)

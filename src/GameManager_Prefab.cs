@@ -42,6 +42,8 @@ public class GameManager_Prefab : MonoBehaviour
 
         LoadWorldCanvasPrefab(assetFolder.transform);
 
+        LoadUIPanelsPrefab();
+
         GameManager.M_UI.LoadingUI.SetProgress(0.5f);
 
         GameObject res = (GameObject)Resources.Load("Prefabs/Orders/Prefab_Order");
@@ -106,9 +108,14 @@ public class GameManager_Prefab : MonoBehaviour
 
     public void LoadUIPanelsPrefab()
     {
+        prefab_panels = new Dictionary<UIPanelType, GameObject>();
         foreach (UIPanelType v in System.Enum.GetValues(typeof(UIPanelType)))
         {
-
+            GameObject prefab = Resources.Load<GameObject>("Prefabs/UI/" + v);
+            if (prefab != null)
+            {
+                prefab_panels.Add(v, prefab);
+            }
         }
     }
 

@@ -120,8 +120,8 @@ public class GameManager_UI : MonoBehaviour
         BasePanel result = null;
         if (panelList.Count > 0)
         {
-            result = panelList[0];
-            panelList.RemoveAt(0);
+            result = panelList[panelList.Count - 1];
+            panelList.RemoveAt(panelList.Count - 1);
         }
         return result;
     }

@@ -15,13 +15,6 @@ using protobuf;
         解包流程。
 */
 
-public enum NetMsgType
-{
-    inner_socket,
-    server_client,
-    client_server
-}
-
 public class NetPkg
 {
     // 数据包中附加4字节头部信息包含了包长度，这个长度不含该长度所在的四字节。

@@ -30,7 +30,7 @@ public class SpeDishesLevelUpProto{
 /// 特殊菜肴的物品原型, proto就是prototype的意思
 /// 存储老板从酒馆中得到的special菜肴的信息，这个类是一种菜品的基础信息
 /// </summary>
-public class SpeDishesProto : DishProto {
+public class SpeDishesProto : DishesProto {
     /// <summary>
     /// special菜肴的四级升级
     /// </summary>
