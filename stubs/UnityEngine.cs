@@ -453,7 +453,15 @@ namespace UnityEngine
                 }
                 methods[(GetType(), method)] = m;
             }
-            m?.Invoke(this, null);
+            try
+            {
+                m?.Invoke(this, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                // As in Unity, a script's exception is logged and the frame goes on.
+                Debug.Log(e.InnerException);
+            }
         }
     }
 
@@ -504,15 +512,19 @@ namespace UnityEngine
         public static Object Load(string path) { return Load<Object>(path); }
 
         /// <summary>
-        /// A TextAsset comes from path + ".xml"; there are no prefabs, atlases or other assets here,
-        /// so those, like anything missing, are null, as in Unity.
+        /// A TextAsset comes from path + ".xml", an AudioClip from path + ".wav"; there are no prefabs,
+        /// atlases or other assets here, so those, like anything missing, are null, as in Unity.
         /// </summary>
         public static T Load<T>(string path) where T : Object
         {
-            string file = Path.Combine(Folder, path + ".xml");
-            if (typeof(T) == typeof(TextAsset) && File.Exists(file))
+            string file = Path.Combine(Folder, path);
+            if (typeof(T) == typeof(TextAsset) && File.Exists(file + ".xml"))
             {
-                return (T)(Object)new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+                return (T)(Object)new TextAsset(File.ReadAllText(file + ".xml")) { name = Path.GetFileName(path) };
+            }
+            if (typeof(T) == typeof(AudioClip) && File.Exists(file + ".wav"))
+            {
+                return (T)(Object)new AudioClip { name = Path.GetFileName(path) };
             }
             return null;
         }
@@ -575,6 +587,32 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour { }
 
+    /// <summary>A box of the given size centred on its transform: the shape the stand-in's rays meet.</summary>
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size { get; set; } = new Vector2(1, 1);
+
+        internal bool Meets(Vector2 origin, Vector2 direction, float distance)
+        {
+            Vector3 c = transform.position;
+            float near = 0, far = distance;
+            return Slab(origin.x, direction.x, c.x - size.x / 2, c.x + size.x / 2, ref near, ref far)
+                && Slab(origin.y, direction.y, c.y - size.y / 2, c.y + size.y / 2, ref near, ref far);
+        }
+
+        static bool Slab(float origin, float direction, float low, float high, ref float near, ref float far)
+        {
+            if (Math.Abs(direction) < 1e-9f)
+            {
+                return origin >= low && origin <= high;
+            }
+            float t1 = (low - origin) / direction, t2 = (high - origin) / direction;
+            near = Math.Max(near, Math.Min(t1, t2));
+            far = Math.Min(far, Math.Max(t1, t2));
+            return near <= far;
+        }
+    }
+
     public struct RaycastHit2D
     {
         public Collider2D collider { get; set; }
@@ -582,10 +620,12 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        /// <summary>The stand-in world has no colliders, so nothing is ever hit.</summary>
+        /// <summary>Every active BoxCollider2D that the ray meets within distance, a ray that starts inside included.</summary>
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance)
         {
-            return new RaycastHit2D[0];
+            return Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<BoxCollider2D>())
+                .Where(c => c.enabled && c.Meets(origin, direction, distance))
+                .Select(c => new RaycastHit2D { collider = c }).ToArray();
         }
     }
 
