@@ -181,7 +181,7 @@ public class MapLevelRt
         if(dishLevel.ContainsKey(dishId))
         {
             DishesProto oneProto = DishesLib.GetProtoById(dishId);
-            if(oneProto != null)
+            if(oneProto != null && dishLevel[dishId] > 0)
             {
                 return oneProto.GetPrice(dishLevel[dishId]);
             }
