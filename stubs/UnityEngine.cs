@@ -226,6 +226,10 @@ namespace UnityEngine
         internal GameObject CloneTree(Transform parent)
         {
             GameObject copy = CopyTree(parent);
+            if (parent == null)
+            {
+                copy.transform.position = transform.position;
+            }
             if (copy.activeInHierarchy)
             {
                 copy.Propagate(true);
