@@ -38,6 +38,7 @@ public class NetHelper
     public static void Update()
     {
         Conn.Update();
+        Conn.ActionSend();  // 发送线程(每帧调用): 连接建立前压入的消息在连上后发出
 
         // 逻辑事件分发
         // _pauseMsgDistribute 用于网络断开重连的时候拦截协议，等待服务器下发初始化后再恢复，如果不拦截的话，客户端可能会先收到其他协议报错
