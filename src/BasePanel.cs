@@ -16,7 +16,7 @@ public class BasePanel : MonoBehaviour
     /// <summary>
     /// Shows the panel.
     /// </summary>
-    public virtual void SetEnter(params object[] objs)
+    public void SetEnter(params object[] objs)
     {
         gameObject.SetActive(true);
     }
