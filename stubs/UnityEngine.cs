@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (namespace UnityEngine): a plain in-memory engine that lets the
 // game's scripts run without Unity. GameObjects hold components and a transform hierarchy;
-// Host.Step, the stand-in's own call, plays one frame. Nothing is drawn, there is no physics world
-// and no art: only the members the game calls are here.
+// Host.Step, the stand-in's own call, plays one frame. Nothing is drawn, there is no art, and the
+// only physics is rays meeting BoxCollider2D boxes: only the members the game calls are here.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -569,12 +569,11 @@ namespace UnityEngine
         public Camera worldCamera { get; set; }
     }
 
+    /// <summary>Nothing is drawn, so an effect has nothing to play.</summary>
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class AudioSource : Behaviour
