@@ -169,6 +169,10 @@ public class GameManager_DataRt : MonoBehaviour
             // Runs whether or not a save existed, using the restored or default MusicOn.
             AudioManager.Am.PlayMusic();
         }
+        else
+        {
+            AudioManager.Am.StopMusic();
+        }
     }
 
     /// <summary>
