@@ -418,7 +418,7 @@ public class UITemp : MonoBehaviour
             RefreshAll();
 
             int currLevel = rt.DishLevel[dishName];
-            int priceAdd = dishProto.GetPrice(currLevel) - dishProto.GetPrice(oldLevel);
+            int priceAdd = dishProto.GetPrice(currLevel) - (oldLevel > 0 ? dishProto.GetPrice(oldLevel) : 0);
             if (dishProto.GetSprite(oldLevel) != dishProto.GetSprite(currLevel) || oldLevel == 0 && currLevel == 1)
             {
                 GameObject dishPanel = dishesPanel.transform.GetChild(index).gameObject;
