@@ -7,11 +7,9 @@ public class DatabaseTests
 {
     static readonly GameManager_Database Db;
 
-    // As GameManager joins it. The libraries are static and Load adds to them: load once.
     static DatabaseTests()
     {
-        Db = new GameObject("GameManager").AddComponent<GameManager_Database>();
-        Db.Init();
+        Db = GameDatabase.Init(new GameObject("GameManager").AddComponent<GameManager_Database>());
     }
 
     [Fact]
