@@ -412,13 +412,14 @@ public class UITemp : MonoBehaviour
             string dishName = rt.ProtoData.DishesList[index];
             DishesProto dishProto = DishesLib.GetProtoById(dishName);
             int oldLevel = rt.DishLevel[dishName];
+            long oldPrice = rt.GetDishPrice(dishName);
 
             rt.Bar.OnDishUpgrade(index);
 
             RefreshAll();
 
             int currLevel = rt.DishLevel[dishName];
-            int priceAdd = dishProto.GetPrice(currLevel) - (oldLevel > 0 ? dishProto.GetPrice(oldLevel) : 0);
+            int priceAdd = (int)(rt.GetDishPrice(dishName) - oldPrice);
             if (dishProto.GetSprite(oldLevel) != dishProto.GetSprite(currLevel) || oldLevel == 0 && currLevel == 1)
             {
                 GameObject dishPanel = dishesPanel.transform.GetChild(index).gameObject;
