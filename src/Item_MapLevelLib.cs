@@ -36,7 +36,7 @@ public class MapLevelRt
     {
         get
         {
-            return StoveNumTotal;
+            return ProtoData.ChefLevelUpList[ProtoData.ChefLevelUpList.Count-1].ChefCount;
         }
     }
     //已解锁厨师数

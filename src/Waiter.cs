@@ -23,9 +23,9 @@ public class WaiterRt {
         this.protoId = protoId;
         ID = Util_Normal.makeID();
     }
-    public ChefProto ProtoData {
+    public WaiterProto ProtoData {
         get {
-            return ChefLib.GetProtoById( protoId );
+            return WaiterLib.GetProtoById( protoId );
         }
     }
 }

@@ -18,6 +18,7 @@ public class DatabaseTests
         MapLevelProto map = MapLevelLib.GetProtoById("schoolGate");
         Assert.All(map.DishesList, id => Assert.NotEmpty(DishesLib.GetProtoById(id).LevelUpList));
         Assert.All(map.WaiterList, id => Assert.StartsWith("Prefab_Waiter", WaiterLib.GetProtoById(id).Sprite));
+        Assert.Same(WaiterLib.GetProtoById("waiter1"), new WaiterRt("waiter1").ProtoData);
         Assert.All(map.ChefList, id => Assert.StartsWith("Prefab_Chef", ChefLib.GetProtoById(id).Sprite));
         Assert.All(map.CustomerList, id => Assert.StartsWith("Prefab_Customer", CustomerLib.GetProtoById(id).Sprite));
         Assert.All(RoleLib.Conf.initialize.quest, id => Assert.NotNull(QuestLib.GetProtoById(id)));
@@ -38,6 +39,8 @@ public class DatabaseTests
         Assert.Equal(new[] { 1, 0, 0, 0, 0 }, rt.DishLevel.Values);
         Assert.Equal(new[] { "dish1" }, rt.GetUnlockDishId());
         Assert.Equal(2, rt.TableNumUnlocked);
+        // A stove for each chef that the top chef level has.
+        Assert.Equal(2, rt.StoveNumTotal);
         Assert.Equal(4f, rt.CustomerComeInterval);
         Assert.Equal(2.5f, rt.WaiterSpeed);
         Assert.Equal(0.25f, rt.ChefSpeed);
