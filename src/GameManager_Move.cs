@@ -142,6 +142,7 @@ public class GameManager_Move : MonoBehaviour
         int curIndex = beginWayIndex;
         while (curIndex != endWayIndex)
         {
+            int lastIndex = curIndex;
             //y方向靠近
             if (_scene.GetWayPointPosition(curIndex).y < _scene.GetWayPointPosition(endWayIndex).y)
             {
@@ -186,6 +187,12 @@ public class GameManager_Move : MonoBehaviour
                 }
             }
 
+            // No way point lies further towards the end: go on to it from this one.
+            if (curIndex == lastIndex)
+            {
+                wayList.Add(_scene.GetWayPointPosition(curIndex));
+                break;
+            }
         }
         wayList.Add(_scene.GetWayPointPosition(endWayIndex));
         wayList.Add(aimPos);

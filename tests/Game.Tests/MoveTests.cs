@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Spine.Unity;
 using UnityEngine;
 using Xunit;
@@ -16,10 +17,11 @@ public class MoveTests : IDisposable
     {
         move = world.AddComponent<GameManager_Move>();
 
-        // Way points (0,0) (0,2) (2,0) (2,2); a table at (1,1) stands between opposite corners.
+        // Way points (0,0) (0,2) (2,0) (2,2), and (3,3) in line with none; a table at (1,1) stands
+        // between opposite corners.
         GameObject sceneObj = Child(world, "Scene", Vector3.zero);
         GameObject wayPos = Child(sceneObj, "WayPos", Vector3.zero);
-        foreach (Vector3 p in new[] { new Vector3(0, 0, 0), new Vector3(0, 2, 0), new Vector3(2, 0, 0), new Vector3(2, 2, 0) })
+        foreach (Vector3 p in new[] { new Vector3(0, 0, 0), new Vector3(0, 2, 0), new Vector3(2, 0, 0), new Vector3(2, 2, 0), new Vector3(3, 3, 0) })
         {
             Child(wayPos, "p", p);
         }
@@ -90,6 +92,22 @@ public class MoveTests : IDisposable
             Host.Step(0.02f);
         }
         Assert.Equal(1, calls);
+    }
+
+    [Fact]
+    public void WalkToAWayPointInLineWithNoneGoesAsFarAlongTheGridAsItCan()
+    {
+        bool arrived = false;
+        Vector2 aim = new Vector2(3, 3.2f);
+        // Finding the path ran for ever once no way point lay further towards the end.
+        Task<WayFinding> adding = Task.Run(() => move.AddWayFinding(scene, role, aim, () => arrived = true));
+        Assert.True(adding.Wait(5000));
+
+        List<Vector2> trail = WalkUntil(() => arrived);
+
+        Assert.Equal(new List<Vector2> { new Vector2(0, 0), new Vector2(0, 2), new Vector2(2, 2) }, Corners(trail));
+        Assert.Contains(trail, p => p == new Vector2(3, 3));
+        Assert.True(trail[trail.Count - 1] == aim);
     }
 
     [Fact]
