@@ -105,7 +105,8 @@ public class GameManager_Database : MonoBehaviour
         settings.IgnoreComments = true;
 
         // 加载xml文档
-        doc.Load(XmlReader.Create(path, settings));
+        using XmlReader reader = XmlReader.Create(path, settings);
+        doc.Load(reader);
 
         // 获取到根节点root的所有子节点xmlnodelist
         XmlNode xmlRoot = doc.SelectSingleNode("root");
@@ -188,7 +189,7 @@ public class GameManager_Database : MonoBehaviour
             }
             foreach (XmlNode item in customersNodes)
             {
-                customers.Add(item["chefId"].InnerText);
+                customers.Add(item["customerId"].InnerText);
             }
 
             _initialCookSpeed = float.Parse(node["initialCookSpeed"].InnerText);
@@ -219,7 +220,8 @@ public class GameManager_Database : MonoBehaviour
         settings.IgnoreComments = true;
 
         // 加载xml文档
-        doc.Load(XmlReader.Create(path, settings));
+        using XmlReader reader = XmlReader.Create(path, settings);
+        doc.Load(reader);
 
         // 获取到根节点root
         XmlNode xmlRoot = doc.SelectSingleNode("root");
