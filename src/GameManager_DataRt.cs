@@ -91,6 +91,7 @@ public class DataRt_Player
         if (diamondAmount >= costNumber)
         {
             diamondAmount -= costNumber;
+            GameManager.M_DataRt.save();
             return true;
         }
         else
