@@ -371,7 +371,7 @@ public class NetConn
 
             UnityEngine.Debug.Log("Establishing Connection to " + addr_ip);
 
-            mSocket.BeginConnect(addr_ip, mIP_Port, new AsyncCallback(CallBack_Connect), null);
+            mSocket.BeginConnect(addr_ip, mIP_Port, new AsyncCallback(CallBack_Connect), mSocket);
 
         }
         catch (Exception ex)
@@ -383,6 +383,11 @@ public class NetConn
 
     private void CallBack_Connect(IAsyncResult i_result)
     {
+        // A connect whose socket ReConnect or the link timeout closes, or has replaced, ends here.
+        if (i_result.AsyncState != mSocket || mCloseReason != NetSocketCloseReason.none)
+        {
+            return;
+        }
         try
         {
             mSocket.EndConnect(i_result);
@@ -517,7 +522,7 @@ public class NetConn
     {
         if (mSocket != null && mSocket.Connected )
         {
-            mSocket.GetStream().BeginRead(readBuffer.rawBuffer, 0, readBuffer.rawBuffer.Length, new AsyncCallback(receiveCallBack), null);
+            mSocket.GetStream().BeginRead(readBuffer.rawBuffer, 0, readBuffer.rawBuffer.Length, new AsyncCallback(receiveCallBack), mSocket);
         }
     }
 
@@ -525,7 +530,7 @@ public class NetConn
     {
         try
         {
-            if (mSocket != null && mSocket.Connected)
+            if (result.AsyncState == mSocket && mSocket.Connected)
             {
                 int data_num = mSocket.GetStream().EndRead(result);
 
@@ -554,6 +559,12 @@ public class NetConn
         catch (Exception ex)
         {
             UnityEngine.Debug.Log("Start_Receive_CallBack 网络出错停止读取:" + ex);
+            // The link that nobody is closing can read no more: it is lost, as on a timeout.
+            if (result.AsyncState == mSocket && mCloseReason == NetSocketCloseReason.none)
+            {
+                OnSocket_ConnectError(NetSocketState.connect_error_common, ex.ToString());
+                mFlag_SocketMissServer_ReConnect = true;
+            }
         }
     }
 

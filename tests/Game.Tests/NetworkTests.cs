@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Google.Protobuf;
 using protobuf;
@@ -162,6 +165,53 @@ public class NetworkTests : IDisposable
         Assert.Equal(new[] { first, second }, NetHelper.Conn.Pool.mReceiveQueue.Select(p => (NetMsg)p.GetMessage()));
 
         Assert.Throws<InvalidDataException>(() => Read(buffer, new byte[] { 0, 0, 0, 0, 0 }, 0, 5));
+    }
+
+    [Fact]
+    public void ReconnectWhileAConnectIsPendingReportsOnlyTheNewLink()
+    {
+        List<NetSocketState> results = new List<NetSocketState>();
+        EventHelper.AddListener(GameEventType.ConnectResult, (NetSocketState s) => { lock (results) { results.Add(s); } });
+        // A listener whose one-place backlog is taken: a further connect waits for an answer.
+        TcpListener full = new TcpListener(IPAddress.Loopback, 0);
+        full.Start(0);
+        int fullPort = ((IPEndPoint)full.LocalEndpoint).Port;
+        using TcpClient first = new TcpClient("127.0.0.1", fullPort);
+        ConnectTo(fullPort);
+        Frame();
+        Assert.Equal(NetSocketState.link_test, NetHelper.Conn.State);
+
+        ConnectTo(server.Port);
+        Assert.True(Until(() => NetHelper.Conn.State == NetSocketState.connect_success));
+        for (int i = 0; i < 20; i++)
+        {
+            Frame();
+            Thread.Sleep(5);
+        }
+
+        full.Stop();
+        Assert.Equal(NetSocketState.connect_success, NetHelper.Conn.State);
+        lock (results)
+        {
+            Assert.Equal(new[] { NetSocketState.connect_success }, results);
+        }
+    }
+
+    [Fact]
+    public void PackageThatCannotBeReadLosesTheLinkForAReconnect()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        ConnectTo(((IPEndPoint)listener.LocalEndpoint).Port);
+        using TcpClient peer = listener.AcceptTcpClient();
+        listener.Stop();
+        Assert.True(Until(() => NetHelper.Conn.State == NetSocketState.connect_success));
+
+        // A package whose body length is 0.
+        peer.GetStream().Write(new byte[] { 0, 0, 0, 0, 0 });
+
+        Assert.True(Until(() => NetHelper.Conn.CheckState_ConnectBad()));
+        Assert.True(NetHelper.Conn.Flag_SocketMissServer_ReConnect);
     }
 
     [Fact]
