@@ -33,16 +33,16 @@ public class UIPass : MonoBehaviour {
 		fishAni.Initialize(true);
 		// Timeline: cat plays "tongguan" at 0.3 s, fish idles once at 0.4 s, cat loops
 		// "tongguan02" from 1.3 s, then fish idles again every 5 s.
-		TimerManager.Register(0.3f, p0 => {
+		// Named so OnDisable can cancel them while they wait or repeat.
+		TimerManager.Register("passCat", 0.3f, p0 => {
 			catAni.gameObject.SetActive(true);
 			catAni.AnimationState.SetAnimation(0, "tongguan", false);
 			TimerManager.Register(0.1f, p => {
 				fishAni.gameObject.SetActive(true);
 				fishAni.state.SetAnimation(0, "idle", false);
 			});
-			TimerManager.Register(1f,p => {
+			TimerManager.Register("passCat", 1f,p => {
 				catAni.AnimationState.SetAnimation(0, "tongguan02", true);
-				// Named so OnDisable can cancel this repeating timer.
 				TimerManager.Register("passFish", 5f, -1, p2 => {
 					fishAni.state.SetAnimation(0, "idle", false);
 				});
@@ -58,10 +58,11 @@ public class UIPass : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only the named timer is cancelled; the unnamed one-shot timers still fire if the panel
-	/// closes early.
+	/// Cancels the named timers, so none that waits starts the repeating one on the hidden panel;
+	/// the unnamed one-shot fish timer still fires if the panel closes early.
 	/// </summary>
 	public void OnDisable() {
+		TimerManager.UnRegister("passCat");
 		TimerManager.UnRegister("passFish");
 	}
 

@@ -15,6 +15,10 @@ public class UIQiDai : MonoBehaviour
     private GameObject show;
 
     private float localx;
+    // This opening's slide, fade and show timer, which OnDisable stops.
+    private Tween slide;
+    private Tween shade;
+    private TimerEvent showTimer;
 
     private void Awake()
     {
@@ -23,12 +27,12 @@ public class UIQiDai : MonoBehaviour
 
     public void OnEnable()
     {
-        // Read on every enable, so each opening slides on from the current position rather than a
-        // fixed start.
+        // Read on every enable; OnDisable puts the character back here, so each opening slides on
+        // from the same start.
         localx = xiongSke.transform.localPosition.x;
         // Moves 2000 local units left over 12 s.
-        xiongSke.transform.DOLocalMoveX(localx-2000f,12f);
-        TimerManager.Register(1f, p => {
+        slide = xiongSke.transform.DOLocalMoveX(localx-2000f,12f);
+        showTimer = TimerManager.Register(1f, p => {
             show.gameObject.SetActive(true);
             shadeEffect(0.3f, 1f, 1f);
         });
@@ -40,6 +44,7 @@ public class UIQiDai : MonoBehaviour
         // Color is a struct, so the tween changes the local copy and onUpdate writes it back to
         // the Image.
         Tween tween = DOTween.ToAlpha(() => temColor, x => temColor = x, toValue, duration);
+        shade = tween;
         tween.onUpdate = () => {
             imgQiDai.GetComponent<Image>().color = temColor;
         };
@@ -50,6 +55,14 @@ public class UIQiDai : MonoBehaviour
     }
 
     public void OnDisable() {
+        slide.Kill();
+        if (shade != null) {
+            shade.Kill();
+        }
+        TimerManager.UnRegister(showTimer.key);
+        Vector3 pos = xiongSke.transform.localPosition;
+        pos.x = localx;
+        xiongSke.transform.localPosition = pos;
     }
 
     public void onCloseClick() {

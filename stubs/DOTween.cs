@@ -266,6 +266,15 @@ namespace DG.Tweening
         }
     }
 
+    public static class TweenExtensions
+    {
+        /// <summary>Stops the tween where it is; it plays no more and calls nothing.</summary>
+        public static void Kill(this Tween t)
+        {
+            DOTween.running.Remove(t);
+        }
+    }
+
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
