@@ -156,7 +156,7 @@ public class DataRt_SnackOrder
     /// </summary>
     public void WaitForServe()
     {
-        _state = DataRt_SnackOrder.OrderState.waitingServe;
+        State = DataRt_SnackOrder.OrderState.waitingServe;
         _time = Time.time;
     }
 
@@ -165,7 +165,7 @@ public class DataRt_SnackOrder
     /// </summary>
     public void Served()
     {
-        _state = DataRt_SnackOrder.OrderState.served;
+        State = DataRt_SnackOrder.OrderState.served;
         _time = Time.realtimeSinceStartup;
     }
     /// <summary>

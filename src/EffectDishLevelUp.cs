@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public class EffectDishLevelUp : MonoBehaviour
 {
+    private TimerEvent showTimer;
 
     void OnEnable()
     {
@@ -18,15 +19,19 @@ public class EffectDishLevelUp : MonoBehaviour
 
     public void showEffect(float delay)
     {
-        // Activation is scheduled through TimerManager after delay. hideEffect does not cancel an
+        // Activation is scheduled through TimerManager after delay. hideEffect cancels an
         // activation that is still pending.
-        TimerManager.Register(delay,1,(p)=> {
+        showTimer = TimerManager.Register(delay,1,(p)=> {
             Debug.Log("升级按钮效果开始");
             transform.Find("fx_maozhua").gameObject.SetActive(true); }
         ,null);
     }
     public void hideEffect()
     {
+        if (showTimer != null)
+        {
+            TimerManager.UnRegister(showTimer.key);
+        }
         transform.Find("fx_maozhua").gameObject.SetActive(false);
 
     }

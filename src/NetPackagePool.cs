@@ -34,8 +34,17 @@ public class NetPackagePool
 
     public void Clear()
     {
-        mReceiveQueue.Clear();
-        mSendQueue.Clear();
-        mInnerQueue.Clear();
+        lock (mReceiveQueue)
+        {
+            mReceiveQueue.Clear();
+        }
+        lock (mSendQueue)
+        {
+            mSendQueue.Clear();
+        }
+        lock (mInnerQueue)
+        {
+            mInnerQueue.Clear();
+        }
     }
 }

@@ -119,8 +119,9 @@ public class TimerEvent
                     {
                         callBack(paramObjs);
                     }
-                    catch (System.Exception)
+                    catch (System.Exception e)
                     {
+                        Debug.Log(e);
                     }
                 }
             }

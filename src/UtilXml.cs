@@ -61,7 +61,7 @@ public class UtilXml
 
     public static object LoadFromXml(Type type, string filename)
     {
-        XmlTextReader reader = new XmlTextReader(filename);
+        using XmlTextReader reader = new XmlTextReader(filename);
         reader.DtdProcessing = DtdProcessing.Prohibit;
         XmlSerializer ser = new XmlSerializer(type, new XmlRootAttribute("root"));
         object target = ser.Deserialize(reader);
@@ -79,7 +79,7 @@ public class UtilXml
 
         }
 
-        StreamWriter sw = file.CreateText();
+        using StreamWriter sw = file.CreateText();
 
         XmlSerializer ser = new XmlSerializer(typeof(T));
         ser.Serialize(sw, target);
@@ -98,7 +98,7 @@ public class UtilXml
 
         }
 
-        StreamWriter sw = file.CreateText();
+        using StreamWriter sw = file.CreateText();
 
         XmlSerializer ser = new XmlSerializer(type);
         ser.Serialize(sw, target);
