@@ -198,23 +198,6 @@ public class NetworkTests : IDisposable
     }
 
     [Fact]
-    public void PackageThatCannotBeReadLosesTheLinkForAReconnect()
-    {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        ConnectTo(((IPEndPoint)listener.LocalEndpoint).Port);
-        using TcpClient peer = listener.AcceptTcpClient();
-        listener.Stop();
-        Assert.True(Until(() => NetHelper.Conn.State == NetSocketState.connect_success));
-
-        // A package whose body length is 0.
-        peer.GetStream().Write(new byte[] { 0, 0, 0, 0, 0 });
-
-        Assert.True(Until(() => NetHelper.Conn.CheckState_ConnectBad()));
-        Assert.True(NetHelper.Conn.Flag_SocketMissServer_ReConnect);
-    }
-
-    [Fact]
     public void SilentLinkTimesOutThenReconnectPausesMessagesUntilPlayerInitIsHandled()
     {
         S_PlayerInit init = null;

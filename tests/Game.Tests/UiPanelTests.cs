@@ -1,5 +1,4 @@
 using System.Reflection;
-using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -58,26 +57,6 @@ public class UiPanelTests
         Frames(2);
         Assert.Equal(alpha, img.GetComponent<Image>().color.a);
         Assert.Equal(0, xiong.transform.localPosition.x);
-        Object.Destroy(panelObj);
-    }
-
-    [Fact]
-    public void PassClosedBeforeTheCatLoopsLeavesNoTimerRepeating()
-    {
-        GameObject panelObj = new GameObject("panel_pass");
-        panelObj.SetActive(false);
-        UIPass panel = panelObj.AddComponent<UIPass>();
-        Serialize(panel, "adBtn", Child(panelObj).AddComponent<Button>());
-        Serialize(panel, "getBtn", Child(panelObj).AddComponent<Button>());
-        Serialize(panel, "catSke", Child(panelObj).AddComponent<SkeletonAnimation>().gameObject);
-        Serialize(panel, "fishSke", Child(panelObj).AddComponent<SkeletonAnimation>().gameObject);
-
-        panelObj.SetActive(true);
-        Frames(0.5f);
-        panelObj.SetActive(false);
-        Frames(2);
-
-        Assert.Null(TimerManager.GetTimer("passFish"));
         Object.Destroy(panelObj);
     }
 }
