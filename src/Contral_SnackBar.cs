@@ -91,13 +91,13 @@ public class Contral_SnackBar : MonoBehaviour {
 
     public void SetTableUnlockState(bool isUnlock)
     {
-        var index = -1;
+        var unlockConsume = -1;
         var unlockTableValue = DataRt.TableNumUnlocked;
         if (DataRt.TableNumUnlocked < DataRt.ProtoData.TableUnlockList.Count)
         {
-            index = DataRt.ProtoData.TableUnlockList[unlockTableValue].Consume;
+            unlockConsume = DataRt.ProtoData.TableUnlockList[unlockTableValue].Consume;
         }
-        _scene.SetTableLockState(unlockTableValue, index);
+        _scene.SetTableLockState(unlockTableValue, unlockConsume);
 
         if (isUnlock)
         {
