@@ -90,15 +90,15 @@ public class GameManager_Prefab : MonoBehaviour
 
     public void LoadWorldCanvasPrefab(Transform parent)
     {
-        GameObject prefab1 = (GameObject)Resources.Load("Prefabs/UI/Prefab_ProcessCanvas");
-        GameObject prefab2 = (GameObject)Resources.Load("Prefabs/UI/Prefab_NumTipCanvas");
-        GameObject prefab3 = (GameObject)Resources.Load("Prefabs/UI/Prefab_TalkBoxCanvas");
-        GameObject prefab4 = (GameObject)Resources.Load("Prefabs/UI/Prefab_TableUnlockCanvas");
+        GameObject processCanvas = (GameObject)Resources.Load("Prefabs/UI/Prefab_ProcessCanvas");
+        GameObject numTipCanvas = (GameObject)Resources.Load("Prefabs/UI/Prefab_NumTipCanvas");
+        GameObject talkBoxCanvas = (GameObject)Resources.Load("Prefabs/UI/Prefab_TalkBoxCanvas");
+        GameObject unlockButtonCanvas = (GameObject)Resources.Load("Prefabs/UI/Prefab_TableUnlockCanvas");
 
-        prefab_processCanvas = Object.Instantiate(prefab1, parent);
-        prefab_numTipCanvas = Object.Instantiate(prefab2, parent);
-        prefab_talkBoxCanvas = Object.Instantiate(prefab3, parent);
-        prefab_unlockButtonCanvas = Object.Instantiate(prefab4, parent);
+        prefab_processCanvas = Object.Instantiate(processCanvas, parent);
+        prefab_numTipCanvas = Object.Instantiate(numTipCanvas, parent);
+        prefab_talkBoxCanvas = Object.Instantiate(talkBoxCanvas, parent);
+        prefab_unlockButtonCanvas = Object.Instantiate(unlockButtonCanvas, parent);
 
         prefab_processCanvas.SetActive(false);
         prefab_numTipCanvas.SetActive(false);
@@ -125,8 +125,7 @@ public class GameManager_Prefab : MonoBehaviour
         {
             return null;
         }
-        GameObject t = Object.Instantiate(prefab_customers[name]);
-        return t;
+        return Object.Instantiate(prefab_customers[name]);
     }
 
     public GameObject NewChef(string name)
@@ -135,8 +134,7 @@ public class GameManager_Prefab : MonoBehaviour
         {
             return null;
         }
-        GameObject t = Object.Instantiate(prefab_chefs[name]);
-        return t;
+        return Object.Instantiate(prefab_chefs[name]);
     }
 
     public GameObject NewWaiter(string name)
@@ -145,8 +143,7 @@ public class GameManager_Prefab : MonoBehaviour
         {
             return null;
         }
-        GameObject t = Object.Instantiate(prefab_waiters[name]);
-        return t;
+        return Object.Instantiate(prefab_waiters[name]);
     }
 
     public GameObject NewOrder(Transform parent = null)
