@@ -172,7 +172,7 @@ public class MapLevelProto
         int count = end - start - 1;
         int now = waiterLevel - start;
         UnityEngine.Debug.Log("waiter进度：：：：：：：：：" + now + "//" + count);
-        return (float)(now % count == 0 ? count : now % count) / (float)count;
+        return (float)(now % count == 0 ? count : now % count) / count;
     }
     public string GetChefNameByIndex(int i)
     {
@@ -234,7 +234,7 @@ public class MapLevelProto
         int count1 = end - start - 1;
         int now = chefLevel - start;
         UnityEngine.Debug.Log("chef进度：：：：：：：：：" + now + "//" + count1);
-        return (float)(now % count1 == 0 ? count1 : now % count1) / (float)count1;
+        return (float)(now % count1 == 0 ? count1 : now % count1) / count1;
     }
     public int CustomerProSpeedIncreasePct(int adLevel)
     {

@@ -22,9 +22,9 @@ public class NetPkg
 
     // 压缩标记
     //没被压缩
-    private const byte FLAG_ZIP_NO = (byte)0;
+    private const byte FLAG_ZIP_NO = 0;
     //被压缩
-    private const byte FLAG_ZIP_YES = (byte)1;
+    private const byte FLAG_ZIP_YES = 1;
 
     private NetMsgType mType;
     private byte[] mData;
