@@ -10,10 +10,10 @@ public class GameManager_SnackBar : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GameObject assetsFolder = new GameObject("bars");
-        barsTrans = assetsFolder.transform;
-        assetsFolder.transform.parent = gameObject.transform;
-        assetsFolder.transform.position = Vector3.zero;
+        GameObject barsFolder = new GameObject("bars");
+        barsTrans = barsFolder.transform;
+        barsFolder.transform.parent = gameObject.transform;
+        barsFolder.transform.position = Vector3.zero;
         
     }
 
@@ -22,11 +22,11 @@ public class GameManager_SnackBar : MonoBehaviour
     /// </summary>
     public void Init()
     {
-        GameObject t1 = new GameObject("bar1");
-        t1.transform.parent = barsTrans;
-        t1.transform.position = Vector3.zero;
+        GameObject barObject = new GameObject("bar1");
+        barObject.transform.parent = barsTrans;
+        barObject.transform.position = Vector3.zero;
 
-        Contral_SnackBar bar = t1.AddComponent<Contral_SnackBar>();
+        Contral_SnackBar bar = barObject.AddComponent<Contral_SnackBar>();
         long rtId = MakeAMapLevelRt();
         bar.InitSnackBar(rtId);
         GameManager.M_UI.MainUI.SetBar(rtId);
